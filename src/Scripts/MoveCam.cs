@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class MoveCam : MonoBehaviour
+{
+    private float inX = 0.0f;
+    private float inY = 0.0f;
+    private float inZ = 0.0f;
+
+    Transform selector;
+    private void Awake()
+    {
+        selector = GameObject.FindGameObjectWithTag("Selector").transform;
+    }
+
+    void Update()
+    {
+        if (Input.GetKeyDown("escape"))
+        {
+            ModeManager.Viewing = !ModeManager.Viewing;
+        }
+
+        if (ModeManager.Viewing == true)
+        {
+            inX = Input.GetAxisRaw("Width");
+            inY = Input.GetAxisRaw("Height");
+            inZ = -Input.GetAxisRaw("Depth");
+
+            float radianRotX = Mathf.Deg2Rad * transform.rotation.eulerAngles.y;
+            float x = inX * Mathf.Cos(radianRotX) + inZ * Mathf.Sin(radianRotX);
+            float z = inX * -Mathf.Sin(radianRotX) + inZ * Mathf.Cos(radianRotX);
+
+            transform.position = new Vector3(transform.position.x + x * 0.5f,
+                                           transform.position.y + inY * 0.5f,
+                                           transform.position.z + z * 0.5f);
+        }
+        else
+        {
+            transform.position = new Vector3(selector.position.x,
+                                             selector.position.y + 2,
+                                             selector.position.z - 4);
+
+            transform.rotation.SetFromToRotation(transform.position, selector.position);
+        }
+    }
+
+}
