@@ -109,6 +109,8 @@ public class GameTests
     {
         Play("d");
         Assert.Equal("(1, 2, -4)", Position(Scene.Camera));
+        Vector3 angles = Scene.Camera.transform.rotation.eulerAngles;
+        Assert.Equal((26.565, 0f, 0f), (Math.Round(angles.x, 3), angles.y, angles.z));
         Play("escape", "Width=1 Height=-1 Depth=0.5 d f");
         Assert.Equal("(1.5, 1.5, -4.25)", Position(Scene.Camera));
         Assert.Equal("(1, 0, 0)", Position(Scene.Selector));

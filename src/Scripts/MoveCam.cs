@@ -39,7 +39,9 @@ public class MoveCam : MonoBehaviour
                                              selector.position.y + 2,
                                              selector.position.z - 4);
 
-            transform.rotation.SetFromToRotation(transform.position, selector.position);
+            Quaternion rotation = transform.rotation;
+            rotation.SetFromToRotation(Vector3.forward, selector.position - transform.position);
+            transform.rotation = rotation;
         }
     }
 
