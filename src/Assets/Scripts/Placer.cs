@@ -1,4 +1,3 @@
-using System.Transactions;
 using TMPro;
 using UnityEngine;
 
