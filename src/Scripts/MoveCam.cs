@@ -25,9 +25,9 @@ public class MoveCam : MonoBehaviour
             inY = Input.GetAxisRaw("Height");
             inZ = -Input.GetAxisRaw("Depth");
 
-            float radianRotX = Mathf.Deg2Rad * transform.rotation.eulerAngles.y;
-            float x = inX * Mathf.Cos(radianRotX) + inZ * Mathf.Sin(radianRotX);
-            float z = inX * -Mathf.Sin(radianRotX) + inZ * Mathf.Cos(radianRotX);
+            float radianRotY = Mathf.Deg2Rad * transform.rotation.eulerAngles.y;
+            float x = inX * Mathf.Cos(radianRotY) + inZ * Mathf.Sin(radianRotY);
+            float z = inX * -Mathf.Sin(radianRotY) + inZ * Mathf.Cos(radianRotY);
 
             transform.position = new Vector3(transform.position.x + x * 0.5f,
                                            transform.position.y + inY * 0.5f,
