@@ -70,7 +70,7 @@ public static class ClaimManager
             for (int j = 0; j < blues[0].Length; j++)
                 blues[i][j] = false;
 
-        //Destorys all claiming pieces
+        //Destroys all claiming pieces
         claimsParent = GameObject.FindGameObjectWithTag("ClaimParent");
         if (claimsParent != null)
         {
